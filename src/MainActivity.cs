@@ -231,10 +231,7 @@ namespace Dune2019AdvancedCombatAndroid
                         spicedStarred--;
                         normal++;
                     }
-                    // Inserting at the front puts the base entry last. Imperial IX rows therefore
-                    // run from all stars converted back to the starting allocation, and only the
-                    // first maxLossRows of them are shown.
-                    losses.Insert(0,new Tuple<int, int, int>(starred+spicedStarred, normal+spicedNormal, spice));
+                    losses.Add(new Tuple<int, int, int>(starred+spicedStarred, normal+spicedNormal, spice));
                 }
                 else if(starred > 0)
                 {

@@ -130,12 +130,12 @@ public class MainActivityTests
     }
 
     [Fact]
-    public void ImperialIxLossRowsStopAtFive()
+    public void ImperialIxLossRowsStartFromTheAllocation()
     {
         Tap("tbIx");
         Pick("spinnerStar", 7);
-        Assert.Equal(new[] { "7", "0" }, Row(1));
-        Assert.Equal(new[] { "3", "4" }, Row(5));
+        Assert.Equal(new[] { "0", "7" }, Row(1));
+        Assert.Equal(new[] { "4", "3" }, Row(5));
         Assert.True(Shown("label5_1"));
     }
 
