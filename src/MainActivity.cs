@@ -37,35 +37,35 @@ namespace Dune2019AdvancedCombatAndroid
             var a = ArrayAdapter.CreateFromResource(this,Resource.Array.normal_perdayval20,Resource.Layout.support_simple_spinner_dropdown_item);
                         a.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                         spinnerNorm.Adapter = a;
-            setTrackBarValue(spinnerNorm,0);
+            setSpinnerValue(spinnerNorm,0);
         }
         void setNorm17()
         {
             var a = ArrayAdapter.CreateFromResource(this,Resource.Array.normal_perdayval17,Resource.Layout.support_simple_spinner_dropdown_item);
                         a.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                         spinnerNorm.Adapter = a;
-            setTrackBarValue(spinnerNorm,0);
+            setSpinnerValue(spinnerNorm,0);
         }
         void setNorm15()
         {
             var a = ArrayAdapter.CreateFromResource(this,Resource.Array.normal_perdayval15,Resource.Layout.support_simple_spinner_dropdown_item);
                         a.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                         spinnerNorm.Adapter = a;
-            setTrackBarValue(spinnerNorm,0);
+            setSpinnerValue(spinnerNorm,0);
         }
         void setNorm13()
         {
             var a = ArrayAdapter.CreateFromResource(this,Resource.Array.normal_perdayval13,Resource.Layout.support_simple_spinner_dropdown_item);
                         a.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                         spinnerNorm.Adapter = a;
-            setTrackBarValue(spinnerNorm,0);
+            setSpinnerValue(spinnerNorm,0);
         }
         void setStar7()
         {
             var a = ArrayAdapter.CreateFromResource(this,Resource.Array.star_perdayval7,Resource.Layout.support_simple_spinner_dropdown_item);
                         a.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                         spinnerStar.Adapter = a;
-            setTrackBarValue(spinnerStar,0);
+            setSpinnerValue(spinnerStar,0);
             spinnerStar.Enabled = true;
             bStarMinus.Enabled = true;
             bStarPlus.Enabled = true;
@@ -75,7 +75,7 @@ namespace Dune2019AdvancedCombatAndroid
             var a = ArrayAdapter.CreateFromResource(this,Resource.Array.star_perdayval5,Resource.Layout.support_simple_spinner_dropdown_item);
                         a.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                         spinnerStar.Adapter = a;
-            setTrackBarValue(spinnerStar,0);
+            setSpinnerValue(spinnerStar,0);
             spinnerStar.Enabled = true;
             bStarMinus.Enabled = true;
             bStarPlus.Enabled = true;
@@ -86,7 +86,7 @@ namespace Dune2019AdvancedCombatAndroid
             var a = ArrayAdapter.CreateFromResource(this,Resource.Array.star_perdayval3,Resource.Layout.support_simple_spinner_dropdown_item);
                         a.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                         spinnerStar.Adapter = a;
-            setTrackBarValue(spinnerStar,0);
+            setSpinnerValue(spinnerStar,0);
             spinnerStar.Enabled = true;
             bStarMinus.Enabled = true;
             bStarPlus.Enabled = true;
@@ -101,7 +101,7 @@ namespace Dune2019AdvancedCombatAndroid
             var a = ArrayAdapter.CreateFromResource(this,Resource.Array.star_perdayval0,Resource.Layout.support_simple_spinner_dropdown_item);
                         a.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                         spinnerStar.Adapter = a;
-            setTrackBarValue(spinnerStar,0);
+            setSpinnerValue(spinnerStar,0);
             spinnerStar.Enabled = false;
             bStarMinus.Enabled = false;
             bStarPlus.Enabled = false;
@@ -113,7 +113,7 @@ namespace Dune2019AdvancedCombatAndroid
             var a = ArrayAdapter.CreateFromResource(this,Resource.Array.normal_perdayval20,Resource.Layout.support_simple_spinner_dropdown_item);
                         a.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                         spinnerSpice.Adapter = a;
-            setTrackBarValue(spinnerSpice,0);
+            setSpinnerValue(spinnerSpice,0);
             spinnerSpice.Enabled = true;
             bSpiceMinus.Enabled = true;
             bSpicePlus.Enabled = true;
@@ -127,7 +127,7 @@ namespace Dune2019AdvancedCombatAndroid
             var a = ArrayAdapter.CreateFromResource(this,Resource.Array.star_perdayval0,Resource.Layout.support_simple_spinner_dropdown_item);
                         a.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                         spinnerSpice.Adapter = a;
-            setTrackBarValue(spinnerSpice,0);
+            setSpinnerValue(spinnerSpice,0);
             spinnerSpice.Enabled = false;
             bSpiceMinus.Enabled = false;
             bSpicePlus.Enabled = false;
@@ -147,15 +147,15 @@ namespace Dune2019AdvancedCombatAndroid
         }
 
         // We're always use the max index for the given spinner for min/max bounds.
-        void setTrackBarValue(Spinner trackBar,int value)
+        void setSpinnerValue(Spinner spinner,int value)
         {
             // Out-of-range values are clamped, not wrapped, so the +/- buttons stop at the ends.
             // With an empty adapter the upper bound works out to -1.
-            trackBar.SetSelection(clamp(value,0,trackBar.Count-1));
+            spinner.SetSelection(clamp(value,0,spinner.Count-1));
         }
-        void modTrackBarValue(Spinner trackBar,int value)
+        void modSpinnerValue(Spinner spinner,int value)
         {
-            setTrackBarValue(trackBar,trackBar.SelectedItemPosition+value);
+            setSpinnerValue(spinner,spinner.SelectedItemPosition+value);
         }
         /// <summary>
         /// Spice goes to stars first, then to normals. The out spice is what is left after both.
@@ -471,22 +471,22 @@ namespace Dune2019AdvancedCombatAndroid
             var normMinus = FindViewById<Button>(Resource.Id.bNormMinus);
             var normPlus = FindViewById<Button>(Resource.Id.bNormPlus);
             normMinus.Click += new EventHandler((sender, e) => {
-                modTrackBarValue(spinnerNorm,-1);
+                modSpinnerValue(spinnerNorm,-1);
             });
             normPlus.Click += new EventHandler((sender, e) => {
-                modTrackBarValue(spinnerNorm,1);
+                modSpinnerValue(spinnerNorm,1);
             });
             bStarMinus.Click += new EventHandler((sender, e) => {
-                modTrackBarValue(spinnerStar,-1);
+                modSpinnerValue(spinnerStar,-1);
             });
             bStarPlus.Click += new EventHandler((sender, e) => {
-                modTrackBarValue(spinnerStar,1);
+                modSpinnerValue(spinnerStar,1);
             });
             bSpiceMinus.Click += new EventHandler((sender, e) => {
-                modTrackBarValue(spinnerSpice,-1);
+                modSpinnerValue(spinnerSpice,-1);
             });
             bSpicePlus.Click += new EventHandler((sender, e) => {
-                modTrackBarValue(spinnerSpice,1);
+                modSpinnerValue(spinnerSpice,1);
             });
 
             // Attempt to restore settings.
@@ -520,11 +520,11 @@ namespace Dune2019AdvancedCombatAndroid
                 stdClick(null,null);
             }
             // Counts are restored only after the faction, because each faction handler swaps the
-            // adapters and resets them to index 0. setTrackBarValue then clamps a stored count to
+            // adapters and resets them to index 0. setSpinnerValue then clamps a stored count to
             // the new faction's range.
-            setTrackBarValue(spinnerNorm,norm);
-            setTrackBarValue(spinnerStar,star);
-            setTrackBarValue(spinnerSpice,spice);
+            setSpinnerValue(spinnerNorm,norm);
+            setSpinnerValue(spinnerStar,star);
+            setSpinnerValue(spinnerSpice,spice);
 
             updateText();
         }
